@@ -1,0 +1,24 @@
+using System.Reflection;
+using System.Configuration;
+namespace DALFactory
+{
+    /// <summary>
+    /// Abstract Factory Pattern to create the admin data access
+    /// object from the assembly named by the "DAL" value
+    /// of the configuration file
+    /// </summary>
+    public class Admin
+    {
+        public Admin()
+        {}
+		public static IDAL.IAdmin  Create( )
+        {
+			string AssemblyPath = ConfigurationSettings.AppSettings["DAL"];
+			string ClassNamespace = "SQLServerDAL.Admin";
+			// Assembly.Load throws if the "DAL" setting is missing or names no loadable assembly;
+			// the cast throws if the type does not implement IDAL.IAdmin.
+			IDAL.IAdmin DLL = (IDAL.IAdmin)Assembly.Load(AssemblyPath).CreateInstance(ClassNamespace);
+            return DLL;
+        }
+    }
+}

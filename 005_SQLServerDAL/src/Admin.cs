@@ -8,8 +8,8 @@ namespace SQLServerDAL
     {
         #region 常量定义
         private const string SQL_SELECT_Admin = "SELECT Name,Password FROM Admin WHERE Name=@userName AND Password=@password";
-        private const string SQL_INSERT_Admin = "INSERT INTO Admin(UserName,Password) VLAUES(@userName,@password)";
-        private const string SQL_UPDATE_Admin = "UPDATE Admin SET Password=@Password WHERE UserName=@userName";
+        private const string SQL_INSERT_Admin = "INSERT INTO Admin(Name,Password) VALUES(@userName,@password)";
+        private const string SQL_UPDATE_Admin = "UPDATE Admin SET Password=@Password WHERE Name=@userName";
         private const string PARM_USERNAME = "@userName";
         private const string PARM_PASSWORD = "@password";
         #endregion
@@ -68,7 +68,10 @@ namespace SQLServerDAL
         /// <returns></returns>
         public int Insert(AdminInfo Admin)
         {
-            return 0;
+            SqlParameter[] parameters = GetLoginParameters();
+            parameters[0].Value = Admin.AdminName;
+            parameters[1].Value = Admin.Password;
+            return DBUtility.SQLHelper.ExecuteNonQuery(Utility.ConnectionInfo.ConnectionString(), SQL_INSERT_Admin, CommandType.Text, parameters);
         }
 
         /// <summary>
@@ -78,7 +81,10 @@ namespace SQLServerDAL
         /// <returns></returns>
         public int Update(AdminInfo Admin)
         {
-            return 0;
+            SqlParameter[] parameters = GetLoginParameters();
+            parameters[0].Value = Admin.AdminName;
+            parameters[1].Value = Admin.Password;
+            return DBUtility.SQLHelper.ExecuteNonQuery(Utility.ConnectionInfo.ConnectionString(), SQL_UPDATE_Admin, CommandType.Text, parameters);
         }
         #endregion
 

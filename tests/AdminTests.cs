@@ -12,7 +12,11 @@ namespace Tests
         [Fact]
         public void LoginGivesAdminInfoOnlyForTheRightPassword()
         {
-            DALFactory.Admin.Create().Insert(new AdminInfo("lena", "secret"));
+            IDAL.IAdmin admin = DALFactory.Admin.Create();
+            admin.Insert(new AdminInfo("lena", "secret"));
+            // Stored rows with a blank field, which only the blank rule keeps from logging in.
+            admin.Insert(new AdminInfo("lena", "   "));
+            admin.Insert(new AdminInfo("", "secret"));
 
             Assert.Equal("lena", BLL.Admin.Login("lena", "secret").AdminName);
             Assert.Null(BLL.Admin.Login("lena", "wrong"));

@@ -18,8 +18,7 @@ namespace BLL
             {
                 // The untrimmed values are passed on.
                 IDAL.IAdmin iadmin = DALFactory.Admin.Create();
-                Model.AdminInfo adminInfo = iadmin.Login(userName, password);
-                return adminInfo;
+                return iadmin.Login(userName, password);
             }
         }
     }

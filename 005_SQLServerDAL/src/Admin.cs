@@ -54,8 +54,7 @@ namespace SQLServerDAL
             {
                 if (reader.Read())
                 {
-                    AdminInfo admin = new AdminInfo(userName,password);
-                    return admin;
+                    return new AdminInfo(userName,password);
                 }
                 else return null;
             }

@@ -13,12 +13,11 @@ namespace DALFactory
         {}
 		public static IDAL.IAdmin  Create( )
         {
-			string AssemblyPath = ConfigurationSettings.AppSettings["DAL"];
-			string ClassNamespace = "SQLServerDAL.Admin";
+			string AssemblyName = ConfigurationSettings.AppSettings["DAL"];
+			string ClassName = "SQLServerDAL.Admin";
 			// Assembly.Load throws if the "DAL" setting is missing or names no loadable assembly;
 			// the cast throws if the type does not implement IDAL.IAdmin.
-			IDAL.IAdmin DLL = (IDAL.IAdmin)Assembly.Load(AssemblyPath).CreateInstance(ClassNamespace);
-            return DLL;
+			return (IDAL.IAdmin)Assembly.Load(AssemblyName).CreateInstance(ClassName);
         }
     }
 }

@@ -5,7 +5,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// The three jobs, run through the real parts against stubs/sqlserver.py; each test uses its own names.
+    /// Logging in, adding a login and changing a password, run through the real parts against stubs/sqlserver.py; each test uses its own names.
     /// </summary>
     public class AdminTests
     {
